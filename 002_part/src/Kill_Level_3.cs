@@ -1,0 +1,37 @@
+using UnityEngine;
+using System;
+
+[System.Serializable]
+public class Kill_Level_3 : MonoBehaviour {
+	
+	
+    public static int guiTime = 0;
+    public static int SCORE = 0;
+
+public static int FinalTime;
+public static int FinalScore;
+
+   
+public Transform target; // The target to collect
+	private Transform thisTransform; // Transform attached to this script
+	private Vector2 velocity = Vector2.zero; //velocity to give the character
+	
+	public void OnControllerColliderHit  ( ControllerColliderHit hit  )  {
+	
+	if(hit.gameObject.tag == "Finish") {
+	SCORE=0;
+	FinalTime = guiTime;
+	FinalScore = SCORE;
+	
+	
+	Application.LoadLevel("Scores");
+	}
+	
+	if(hit.gameObject.tag == "Respawn") {
+	Application.LoadLevel("Neodrome_Level_03_PreFinal");
+	print("kill");
+	}
+	
+	}
+	
+}

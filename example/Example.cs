@@ -58,10 +58,6 @@ public static class Example {
 	}
 
 	public static GameObject Find(string name) => Engine.scene.First(o => o.name == name);
-	public static void Play(int frames, float seconds = 0.5f) {
-		for (int i = 0; i < frames; i++)
-			Engine.Frame(seconds);
-	}
 	static string On() => string.Join(", ", Engine.scene.Where(o => o.GetComponent<Camera>() is { enabled: true }).Select(o => o.name));
 	static void Intro(string scene) {
 		foreach (var time in new[] { 1f, 7, 15 }) {

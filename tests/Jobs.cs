@@ -14,12 +14,17 @@ public class Jobs {
 		return output;
 	}
 
+	static void Play(int frames, float seconds = 0.5f) {
+		for (int i = 0; i < frames; i++)
+			Engine.Frame(seconds);
+	}
+
 	// A level played for 2.5 s, one loot taken, up to the finish: 500 bits in 2.5 s score 20000
 	static void PlayLevel() {
 		var player = Example.Level(typeof(Kill_Level_1));
 		Lootscript.SCORE = 0;
 		Engine.Touch(player, Example.Find("loot1"));
-		Example.Play(4);
+		Play(4);
 		Engine.Touch(player, Example.Find("finish"));
 		Engine.Frame(0.5f);
 	}
@@ -73,7 +78,7 @@ public class Jobs {
 		int before = Lootscript.SCORE;
 		var output = Output();
 		Engine.Touch(player, loot);
-		Example.Play(2);
+		Play(2);
 		Assert.True(!loot);
 		Assert.DoesNotContain(loot, Engine.scene);
 		Assert.Equal($"{before}\n{before + 500}\n", output.ToString());
@@ -115,7 +120,7 @@ public class Jobs {
 		player.transform.position = new Vector3(1, 1, 1);
 		player.transform.eulerAngles = new Vector3(0, 90, 0);
 		var camera = Example.Find("follow").transform;
-		Example.Play(50, 0.1f);
+		Play(50, 0.1f);
 		Assert.Equal((-4, 4, 1), ((int)MathF.Round(camera.position.x), (int)MathF.Round(camera.position.y), (int)MathF.Round(camera.position.z)));
 		Assert.Equal(90, camera.eulerAngles.y, 2);
 	}
@@ -125,7 +130,7 @@ public class Jobs {
 		Example.Level(typeof(Kill_Level_1));
 		var camera = Example.Find("follow");
 		camera.GetComponent<SmoothFollow>().target = null;
-		Example.Play(2);
+		Play(2);
 		Assert.Equal(new Vector3(), camera.transform.position);
 	}
 
@@ -139,9 +144,9 @@ public class Jobs {
 		var swing = Example.Find(name).GetComponent<MonoBehaviour>();
 		var start = camera.position;
 		swing.GetType().GetField(trigger).SetValue(swing, true);
-		Example.Play(6);
+		Play(6);
 		Assert.Equal(angle, camera.eulerAngles.y, 2);
-		Example.Play(10);
+		Play(10);
 		Assert.Equal(start.x, camera.position.x, 3);
 		Assert.Equal(start.z, camera.position.z, 3);
 	}

@@ -60,9 +60,10 @@ public static class Example {
 	public static GameObject Find(string name) => Engine.scene.First(o => o.name == name);
 	static string On() => string.Join(", ", Engine.scene.Where(o => o.GetComponent<Camera>() is { enabled: true }).Select(o => o.name));
 	static void Intro(string scene) {
+		float loaded = Time.time;
 		foreach (var time in new[] { 1f, 7, 15 }) {
-			Engine.Frame(time - Time.time);
-			Console.WriteLine($"{scene} at {time} s: {On()}");
+			Engine.Frame(loaded + time - Time.time);
+			Console.WriteLine($"{scene} {time} s after it loads: {On()}");
 		}
 	}
 	static Camera[] Cameras(params string[] names) => names.Select(name => new GameObject(name).AddComponent<Camera>()).ToArray();

@@ -49,12 +49,14 @@ public class Jobs {
 			+ "wire sphere (6.00, 1.00, 0.00) 0.25 RGBA(1, 0, 1, 1)\n", output.ToString());
 	}
 
+	// The menu loads after 20 s of play
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
 	public void IntroCamerasFollowTheClock(bool threeD) {
+		Time.time = 20;
 		var cams = threeD ? Example.Menu3D() : Example.Menu();
-		foreach (var (time, on) in new[] { (5f, 0), (7f, 1), (15f, 2) }) {
+		foreach (var (time, on) in new[] { (25f, 0), (27f, 1), (35f, 2) }) {
 			Engine.Frame(time - Time.time);
 			Assert.Equal(cams.Select((c, i) => i == on), cams.Select(c => c.enabled));
 		}

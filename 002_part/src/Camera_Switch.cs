@@ -15,7 +15,7 @@ public class Camera_Switch : MonoBehaviour {
 	 public int start;
 	 public int now;
 
-	public void awake ()
+	public void Awake ()
 	{
 		start=(int)Time.time;
 	
@@ -40,7 +40,7 @@ public class Camera_Switch : MonoBehaviour {
 			cam_ga.enabled=false;
 			cam_happy.enabled=true;
 		}
-		if(now >14 &&now < 16)
+		if(now >14 &&now < 16 && !cam_menu.enabled && !cam_submenu.enabled)
 		{
 			cam_ga.enabled=false;
 			cam_happy.enabled=false;

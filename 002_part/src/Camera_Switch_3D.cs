@@ -8,7 +8,7 @@ public class Camera_Switch_3D : MonoBehaviour {
 	 public int start;
 	 public int now;
 
-	public void awake ()
+	public void Awake ()
 	{
 		start=(int)Time.time;
 	

@@ -19,9 +19,9 @@ public Transform target; // The target to collect
 
 	
 	if(hit.gameObject.tag == "Finish"){
-	SCORE=0;
 	FinalTime = guiTime;
 	FinalScore = SCORE;
+	SCORE=0;
     Application.LoadLevel("Scores");}
 	
 	if(hit.gameObject.tag == "Respawn") 

@@ -17,7 +17,7 @@ public class SmoothFollow : MonoBehaviour {
     public int start;
     public int now;
     
-    public void awake () 
+    public void Awake () 
     {
        start=(int)Time.time;
     

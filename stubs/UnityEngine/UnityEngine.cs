@@ -165,10 +165,9 @@ namespace UnityEngine {
 		internal static List<Object> doomed = new();
 		static List<Action> events = new();
 
-		// An empty scene and a clock at 0, as a game started at the scene the host builds next
+		// An empty scene for the host to build the next one in; the clock runs on, as in a game
 		public static void Reset() {
 			scene.Clear(); fresh.Clear(); doomed.Clear(); events.Clear();
-			Time.time = 0;
 			Application.loadedLevelName = Application.next = null;
 		}
 		public static void MouseUp(GameObject o) => events.Add(() => Send(o, "OnMouseUp"));
@@ -176,12 +175,13 @@ namespace UnityEngine {
 			events.Add(() => Send(player, "OnControllerColliderHit", new ControllerColliderHit { gameObject = o }));
 		public static void DrawGizmos() => Each("OnDrawGizmos");
 
+		// Awake comes as the scene loads, before the frame's time goes on; Start comes before the first Update
 		public static void Frame(float seconds) {
-			Time.time += Time.deltaTime = seconds;
 			var started = fresh.ToList();
 			fresh.Clear();
-			foreach (var message in new[] { "Awake", "Start" })
-				started.ForEach(c => Call(c, message));
+			started.ForEach(c => Call(c, "Awake"));
+			Time.time += Time.deltaTime = seconds;
+			started.ForEach(c => Call(c, "Start"));
 			Each("Update");
 			events.ForEach(e => e());
 			events.Clear();

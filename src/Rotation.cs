@@ -39,7 +39,7 @@ public class Rotation : MonoBehaviour
 				rotate=false;
 				// Carry the overshoot: 91.5 becomes -1.5, so the return sweep also covers 91.5
 				// degrees and ends at the start.
-				rotatedValue-=90;
+				rotatedValue-=endRotation;
 				rotatedValue*=-1;
 				direction=!direction;
 

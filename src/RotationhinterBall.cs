@@ -37,7 +37,7 @@ public class RotationhinterBall : MonoBehaviour
 				rotate=false;
 				// Overshoot past 35 carries over as a negative start: 36.2 becomes -1.2, so the
 				// return sweep also covers 36.2 degrees.
-				rotatedValue-=35;
+				rotatedValue-=endRotation;
 				rotatedValue*=-1;
 				direction=!direction;
 				

@@ -7,7 +7,6 @@ public class Zeitnahme_Highscore : MonoBehaviour
 	// Update is called once per frame
 	virtual public void Update () 
 	{
-		float totalSeconds = CharacterMotor.guiTime;
 		// checked throws OverflowException outside int range. Example: 125.678 seconds shows as
 		// 02:05:67.
 		int minutes = checked((int)(CharacterMotor.guiTime / 60));
